@@ -1,0 +1,22 @@
+public enum CostType
+{
+    rewardZone,
+    NewPlayer,
+    lihongBao,
+    heCheng,
+    qiPang,
+    misson,
+    blockhongBao,
+    miniGoldZone,
+    middleGoldZone,
+    bigGoldZone,
+    rewardZone_Min,
+    rewardZone_Big,
+    signin,
+    LevelUp,
+    TurnTable_Coin,
+    TurnTable_Gold,
+    MiniLevel,
+    BigLevel,
+    OffLine,
+}
