@@ -233,7 +233,11 @@ namespace UnityEngine
         public static void Add(string path, Object asset) => assets[path] = asset;
 
         public static Object Load(string path) => assets.TryGetValue(path, out var asset) ? asset : null;
-        public static Object Load(string path, Type type) => type.IsInstanceOfType(Load(path)) ? Load(path) : null;
+        public static Object Load(string path, Type type)
+        {
+            var asset = Load(path);
+            return type.IsInstanceOfType(asset) ? asset : null;
+        }
     }
 
     /// <summary>The engine's console: the host reads and clears what was logged.</summary>
