@@ -217,8 +217,9 @@ public class GetCostWindow : BaseUI
             //棋盘
             case CostType.qiPang:
 
-                // Board rewards: 0 and 2 pay immediately, 1 waits for a video, and any other value
-                // pays nothing but still removes the box below.
+                // Board rewards: 0 and 2 pay immediately, 1 waits for a video and removes the box
+                // once it is watched, and any other value pays nothing but still removes the box
+                // below.
                 int type = SyGameGetCostData.GetQiPanType;
 
                 AsMgr.ins.statisticalYMEvents("qipanhognbao_click", "1");
@@ -239,6 +240,7 @@ public class GetCostWindow : BaseUI
                             syGameWalletData.addWalletData("棋盘红包", float.Parse(cashNum.ToString()));
                             AsMgr.ins.statisticalYMEvents("qipanhognbao_success", "1");
                             AsMgr.ins.setTrackingEvent(rewardType);
+                            SynthesisMgr.ins.DelItem(SyntherisBoxID);
                             Hide();
                         });
                         break;
@@ -250,9 +252,10 @@ public class GetCostWindow : BaseUI
                         Hide();
                         break;
                 }
-                // Runs right after the switch, not inside the ad callback, so for type 1 the board
-                // box is removed even before the video finishes.
-                SynthesisMgr.ins.DelItem(SyntherisBoxID);
+                if (type != 1)
+                {
+                    SynthesisMgr.ins.DelItem(SyntherisBoxID);
+                }
                 break;
             //任务
             case CostType.misson:
@@ -300,6 +303,15 @@ public class GetCostWindow : BaseUI
             //掉落大金币
             case CostType.bigGoldZone:
                 AsMgr.ins.showVideoAd("掉落大金币", delegate ()
+                {
+                    UIMgr.ins.ShowUI(GameUIType.RewardBox, cashNum, rewardType);
+                    AsMgr.ins.setTrackingEvent(rewardType);
+                    Hide();
+                });
+                break;
+            //离线奖励
+            case CostType.OffLine:
+                AsMgr.ins.showVideoAd("离线奖励", delegate ()
                 {
                     UIMgr.ins.ShowUI(GameUIType.RewardBox, cashNum, rewardType);
                     AsMgr.ins.setTrackingEvent(rewardType);
@@ -469,12 +481,9 @@ public class GetCostWindow : BaseUI
                             AsMgr.ins.statisticalYMEvents("qipanhognbao_success", "1");
                             AsMgr.ins.setTrackingEvent(rewardType);
                             SyGameGetCostData.Max_close_red_fullscreen--;
+                            SynthesisMgr.ins.DelItem(SyntherisBoxID);
                             Hide();
                         });
-
-                        // As in ShowCost, the box is removed straight away rather than after the
-                        // ad callback.
-                        SynthesisMgr.ins.DelItem(SyntherisBoxID);
                     }
                     else
                     {

@@ -93,7 +93,7 @@ public class IllustratedWindow : BaseUI
             GameObject item = null;
             item = Instantiate(Resources.Load("Prefab/ItemPrefab/RedPackeffItem")) as GameObject;
             item.transform.SetParent(this.transform);
-            item.transform.localPosition = StartPos;
+            item.transform.position = StartPos;
             item.transform.localScale = Vector3.one;
             item.GetComponent<RedPackeffItem>().Mover(StartPos, endPos);
 

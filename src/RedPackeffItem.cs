@@ -13,9 +13,9 @@ public class RedPackeffItem : MonoBehaviour
 
     IEnumerator Fly(Vector3 start, Vector3 end)
     {
-        transform.localPosition = start;
+        transform.position = start;
         yield return new WaitForSeconds(0.5f);
-        transform.localPosition = end;
+        transform.position = end;
         Destroy(gameObject);
     }
 }

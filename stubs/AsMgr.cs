@@ -1,11 +1,13 @@
 // Stand-in for the ad and analytics SDKs: every ad is logged, and a video or full-screen ad runs
-// its callback as when watched to the end.
+// its callback as when watched to the end, unless watchedToEnd is turned off.
 using System;
 using UnityEngine;
 
 public class AsMgr : MonoBehaviour
 {
     public static AsMgr ins;
+    // Whether a video or full-screen ad is watched to the end; when not, its callback never runs.
+    public bool watchedToEnd { get; set; } = true;
 
     void Awake()
     {
@@ -15,13 +17,15 @@ public class AsMgr : MonoBehaviour
     public void showVideoAd(string reason, Action onWatched)
     {
         Debug.Log("video ad: " + reason);
-        onWatched();
+        if (watchedToEnd)
+            onWatched();
     }
 
     public void showWindowAD(string reason, Action onWatched)
     {
         Debug.Log("full-screen ad: " + reason);
-        onWatched();
+        if (watchedToEnd)
+            onWatched();
     }
 
     public void showInterstitialAdWaitTime(string reason, float waitTime)

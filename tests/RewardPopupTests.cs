@@ -117,6 +117,32 @@ public class RewardPopupTests : SceneTest
     }
 
     [Fact]
+    public void BoardBoxWaitingForAnAdStaysWhileNoAdIsWatched()
+    {
+        SyGameGetCostData.GetQiPanType = 1;
+        SyGameGetCostData.CloseNum = 0;
+        AsMgr.ins.watchedToEnd = false;
+        UIMgr.ins.ShowUI(GameUIType.GetCost, "0.3", CostType.qiPang, 2);
+        popup.ShowCost();
+        popup.btnHide();
+
+        Assert.True(Logged("video ad: 棋盘红包") && Logged("full-screen ad: 棋盘红包"));
+        Assert.Equal(0, syGameWalletData.WalletNum);
+        Assert.Equal(1, SynthesisMgr.ins.transform.GetChild(2).childCount);
+    }
+
+    [Fact]
+    public void ClaimingTheOfflineRewardPaysCoinsAfterAVideo()
+    {
+        UIMgr.ins.ShowUI(GameUIType.GetCost, "1500", CostType.OffLine);
+        popup.ShowCost();
+
+        Assert.True(Logged("video ad: 离线奖励"));
+        Assert.Equal("1.50K", SyGameBasicData.GoldNum.ToString());
+        Assert.False(popup.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ClosingAnAdRewardCountsDownToAPayingFullScreenAd()
     {
         for (int i = 0; i < 2; i++)
