@@ -81,12 +81,12 @@ public class IllustratedWindow : BaseUI
         SoundMgr.ins.PlaySound("GetCash");
         // Spawns ten effect items 0.01 s apart flying from the red pack label to the balance
         // label.
-        StartCoroutine(ShowRedPack(10, lbRedPack_CashOut.transform.position, lbCashNum.transform.position));
+        StartCoroutine(FlyRedPacks(10, lbRedPack_CashOut.transform.position, lbCashNum.transform.position));
         UpdateAllData();
 
     }
 
-    IEnumerator ShowRedPack(int num,Vector3 StartPos,Vector3 endPos)
+    IEnumerator FlyRedPacks(int num,Vector3 StartPos,Vector3 endPos)
     {
         for (int j = 0; j < num; j++)
         {
