@@ -90,8 +90,7 @@ public class IllustratedWindow : BaseUI
     {
         for (int j = 0; j < num; j++)
         {
-            GameObject item = null;
-            item = Instantiate(Resources.Load("Prefab/ItemPrefab/RedPackeffItem")) as GameObject;
+            GameObject item = Instantiate(Resources.Load("Prefab/ItemPrefab/RedPackeffItem")) as GameObject;
             item.transform.SetParent(this.transform);
             item.transform.position = StartPos;
             item.transform.localScale = Vector3.one;
