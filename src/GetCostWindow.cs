@@ -92,7 +92,7 @@ public class GetCostWindow : BaseUI
         }
         else
         {
-            lbCashNum.text = float.Parse(cashNum.ToString()).ToString(); ;
+            lbCashNum.text = float.Parse(cashNum.ToString()).ToString();
             lbReward.text = "红包币";
             imgRewardIcon.sprite = iconSprite[1];
             imgRewardIcon.SetNativeSize();
