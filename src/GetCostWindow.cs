@@ -155,8 +155,8 @@ public class GetCostWindow : BaseUI
 
     void ShowbtnClose()
     {
-        btnClose.gameObject.SetActive(true);
-        btnClose1.gameObject.SetActive(true);
+        btnClose.SetActive(true);
+        btnClose1.SetActive(true);
     }
 
     /// <summary>
