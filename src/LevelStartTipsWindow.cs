@@ -22,7 +22,7 @@ public class LevelStartTipsWindow : BaseUI
 
         // Levels that are an exact multiple of BossZone show the boss banner; all others show the
         // normal one.
-        isShowTips = (SyGameLevelData.NowLevel % SyGameLevelData.BossZone == 0) ? false : true;
+        isShowTips = SyGameLevelData.NowLevel % SyGameLevelData.BossZone != 0;
 
         BasicTips.SetActive(isShowTips);
         BossTips.SetActive(!isShowTips);
