@@ -8,7 +8,7 @@ public class LevelStartTipsWindow : BaseUI
     public Text LevelTips;
 
     int type;
-    bool isShowTips;
+    bool isShowBasicTips;
 
     public void HideAni()
     {
@@ -22,10 +22,10 @@ public class LevelStartTipsWindow : BaseUI
 
         // Levels that are an exact multiple of BossZone show the boss banner; all others show the
         // normal one.
-        isShowTips = SyGameLevelData.NowLevel % SyGameLevelData.BossZone != 0;
+        isShowBasicTips = SyGameLevelData.NowLevel % SyGameLevelData.BossZone != 0;
 
-        BasicTips.SetActive(isShowTips);
-        BossTips.SetActive(!isShowTips);
+        BasicTips.SetActive(isShowBasicTips);
+        BossTips.SetActive(!isShowBasicTips);
 
         LevelTips.text = "" + SyGameLevelData.NowLevel;
     }
@@ -33,7 +33,7 @@ public class LevelStartTipsWindow : BaseUI
     protected override void OnHide()
     {
         // Boss music starts only when the boss banner was the one shown.
-        if (!isShowTips)
+        if (!isShowBasicTips)
         {
             SoundMgr.ins.PlayBossBGM();
         }
